@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class ExitGameScript : MonoBehaviour {
+
+    public void OnClick(){
+		Application.Quit ();
+	}
+}

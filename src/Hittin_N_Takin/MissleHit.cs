@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class MissileHit {
+
+	public float missileDamage;
+	public RaycastHit missileRayCastHit;
+}

@@ -1,0 +1,67 @@
+using UnityEngine;
+
+public class PlayerHealthScript : MonoBehaviour
+{
+	public float PlayerHealth = new float ();
+	public float PlayerMaxHealth = 100.0f;
+
+	// Use this for initialization
+	void Start ()
+	{
+		PlayerHealth = PlayerMaxHealth;
+	}
+
+	// Update is called once per frame
+	void Update ()
+	{
+	}
+
+	void OnCollisionEnter (Collision coll)
+	{
+
+		if (coll.collider.tag == "EnemyBullet") {
+			Debug.Log ("Hit");
+			PlayerHealth = PlayerHealth - 1;
+		}
+	}
+
+	public void HealPlayer ()
+	{
+
+		PlayerHealth = PlayerMaxHealth;
+
+	}
+		
+	public void IncreaseMaxHP (float maxHPInc)
+	{
+
+		PlayerMaxHealth += maxHPInc;
+
+	}
+
+	public void PlayerTakeDamage (float DamageToDeal)
+	{
+
+		PlayerHealth = PlayerHealth - DamageToDeal;
+	}
+
+
+	public void ExplodeDamage (float DamageToReceive)
+	{
+		float actualDamageToTake = DamageToReceive;
+
+		PlayerHealth = PlayerHealth - actualDamageToTake;
+	}
+
+
+	public float ReturnCurrentPlayerHealth ()
+	{
+		return PlayerHealth;
+	}
+
+	public float ReturnPlayerMaxHealth ()
+	{
+		return PlayerMaxHealth;
+	}
+		
+}

@@ -1,0 +1,86 @@
+using UnityEngine;
+
+public class IncreasePlayerHealth : MonoBehaviour {
+
+	public bool PlayerInArmourUpgradeZone;
+	public GameObject PlayerMainObj;
+	public int BonusHealthToAdd = 1;
+	public float upgradeCooldown = 1; //need to wait 1 second between upgrades
+
+	public float lastUpgrade;
+
+	private PlayerMoneyScript PMS;
+	private PlayerHealthScript PHS;
+
+
+	// Use this for initialization
+	void Start () {
+
+		PHS = PlayerMainObj.gameObject.GetComponent<PlayerHealthScript>();
+		PMS = PlayerMainObj.gameObject.GetComponent<PlayerMoneyScript>();
+
+	}
+	
+	// Update is called once per frame
+	void Update () {
+
+		CheckPlayerBuying();
+
+	}
+
+	void OnTriggerEnter(Collider coll){
+
+		if(coll.gameObject.tag == "Player"){
+			PlayerInArmourUpgradeZone = true;
+		}
+	}
+
+	void OnTriggerExit(Collider collo){
+		if(collo.gameObject.tag == "Player"){
+			PlayerInArmourUpgradeZone = false;
+		}
+	}
+
+
+
+	void CheckPlayerBuying(){
+
+		if((Input.GetButtonDown("BuyUpgrade") && PMS.ReturnPlayerCash() > 0) && Time.time > upgradeCooldown + lastUpgrade && PlayerInArmourUpgradeZone == true){
+
+			BonusHealthToAdd = 10;
+			RemoveMoney();
+			if(PHS.ReturnCurrentPlayerHealth()<PHS.ReturnPlayerMaxHealth()){
+				HealThePlayer();
+			}else{
+				ImproveMaxHP();
+			}
+
+
+			lastUpgrade = Time.time;
+
+		}else{
+
+			BonusHealthToAdd = 0;
+
+		}
+
+	}
+
+
+	void RemoveMoney(){
+		PMS.RemovePlayerCash(BonusHealthToAdd);
+	}
+
+	void ImproveMaxHP(){
+
+		PHS.IncreaseMaxHP(BonusHealthToAdd);
+	}
+
+	void HealThePlayer(){
+		PHS.HealPlayer();
+	}
+		
+
+
+
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class GunHit
+{
+    public float damage;
+    public RaycastHit rayCastHit;
+}
