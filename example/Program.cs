@@ -175,13 +175,14 @@ public static class Program {
 		Zone("PathfindingDelay3", 15, 26, 0.05f);
 		Zone("PathfindingDelay4", 0, 45, 0.05f);
 		for (int i = 1; i <= 4; i++) {
-			GameObject tower = Make("WatchTower" + i, null, 30 * i - 75, 3, 150, "Tower");
+			float x = 30 * i - 75;
+			GameObject tower = Make("WatchTower" + i, null, x, 3, 150, "Tower");
 			tower.AddComponent<Collider>().radius = 3;
 			HealthHandler towerHealth = tower.AddComponent<HealthHandler>();
 			towerHealth.maxHealth = 400;
 			towerHealth.objectToSpawn = rubble;
-			Zone("BombZone" + i + "Trigger", 30 * i - 75, 145, 2, "BombingZone").transform.parent = tower.transform;
-			PlantBomb warning = Zone("BombWarning" + i, 30 * i - 75, 135, 10).AddComponent<PlantBomb>();
+			Zone("BombZone" + i + "Trigger", x, 145, 2, "BombingZone").transform.parent = tower.transform;
+			PlantBomb warning = Zone("BombWarning" + i, x, 135, 10).AddComponent<PlantBomb>();
 			warning.WarningArrow = Arrow(warning.transform, -4);
 			warning.WarningArrow2 = Arrow(warning.transform, 0);
 			warning.WarningArrow3 = Arrow(warning.transform, 4);

@@ -106,7 +106,7 @@ namespace UnityEngine {
 			float dot = Dot(from, to);
 			if (dot < 0)
 				to = new Quaternion(-to.x, -to.y, -to.z, -to.w);
-			float theta = (float)Math.Acos(Math.Min(Math.Abs(dot), 1));
+			float theta = angle * Mathf.Deg2Rad / 2;
 			float a = (float)(Math.Sin((1 - t) * theta) / Math.Sin(theta)), b = (float)(Math.Sin(t * theta) / Math.Sin(theta));
 			return new Quaternion(a * from.x + b * to.x, a * from.y + b * to.y, a * from.z + b * to.z, a * from.w + b * to.w);
 		}

@@ -101,7 +101,7 @@ namespace UnityEngine {
 				float reach = collider.radius + radius;
 				Vector3 toCentre = collider.transform.position - origin;
 				float along = Vector3.Dot(toCentre, ray);
-				float missBy = toCentre.magnitude * toCentre.magnitude - along * along;
+				float missBy = Vector3.Dot(toCentre, toCentre) - along * along;
 				if ((layerMask & (1 << collider.gameObject.layer)) == 0 || toCentre.magnitude <= reach || along <= 0 || missBy > reach * reach)
 					continue;
 				float distance = along - (float)System.Math.Sqrt(reach * reach - missBy);
