@@ -46,7 +46,7 @@ public class IncreasePlayerArmour : MonoBehaviour {
 
 	void CheckPlayerBuying(){
 
-		if((Input.GetButtonDown("BuyUpgrade") && PMS.ReturnPlayerCash() > 0) && Time.time > upgradeCooldown + lastUpgrade && PlayerInArmourUpgradeZone == true){
+		if((Input.GetButtonDown("BuyUpgrade") && PMS.ReturnPlayerCash() >= 10) && Time.time > upgradeCooldown + lastUpgrade && PlayerInArmourUpgradeZone == true){
 
 			BonusArmourToAdd = 10;
 			RemoveMoney();

@@ -45,7 +45,7 @@ public class IncreasePlayerDamage : MonoBehaviour {
 
 	void CheckPlayerBuying(){
 
-			if((Input.GetButtonDown("BuyUpgrade") && PMS.ReturnPlayerCash() > 0) && Time.time > upgradeCooldown + lastUpgrade && PlayerInDMGUpgradeZone == true){
+			if((Input.GetButtonDown("BuyUpgrade") && PMS.ReturnPlayerCash() >= Mathf.RoundToInt(PlayerObj.GetComponent<ShootPistol>().ReturnCurrentWeaponDamage()) - Mathf.RoundToInt(PlayerObj.GetComponent<ShootPistol>().ReturnCurrentWeaponDamage() * 0.9f)) && Time.time > upgradeCooldown + lastUpgrade && PlayerInDMGUpgradeZone == true){
 
 				float currentDmg = PlayerObj.GetComponent<ShootPistol>().ReturnCurrentWeaponDamage() * 0.9f;
 

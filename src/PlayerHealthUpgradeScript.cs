@@ -45,7 +45,7 @@ public class IncreasePlayerHealth : MonoBehaviour {
 
 	void CheckPlayerBuying(){
 
-		if((Input.GetButtonDown("BuyUpgrade") && PMS.ReturnPlayerCash() > 0) && Time.time > upgradeCooldown + lastUpgrade && PlayerInArmourUpgradeZone == true){
+		if((Input.GetButtonDown("BuyUpgrade") && PMS.ReturnPlayerCash() >= 10) && Time.time > upgradeCooldown + lastUpgrade && PlayerInArmourUpgradeZone == true){
 
 			BonusHealthToAdd = 10;
 			RemoveMoney();

@@ -100,10 +100,11 @@ public class CombatTests : LevelTest {
 		Assert.Same(chosen, towers.OrderBy(tower => tower.HealthRemaining).First());
 		Object.Destroy(towers[0].gameObject);
 		Object.Destroy(towers[1].gameObject);
+		Object.Destroy(towers[2].gameObject);
 		Play("1");
 		bomber = Spawn(Spawner.BomberEnemyPrefab, 0, 120);
 		Play("30");
-		Assert.Equal("BombZone3Trigger", bomber.GetComponent<BombermanScript>().SelectedWatchTower.gameObject.name);
+		Assert.Equal("BombZone4Trigger", bomber.GetComponent<BombermanScript>().SelectedWatchTower.gameObject.name);
 	}
 
 	[Fact]
@@ -124,6 +125,9 @@ public class CombatTests : LevelTest {
 		Play("120: Mouse Y=1");
 		Assert.Equal(1, player.position.y);
 		Assert.Equal(1, camera.forward.y, 3);
+		player.position = new Vector3(player.position.x, 11, player.position.z);
+		Play("1");
+		Assert.True(player.position.y > 10.9f);
 		Play("2: Fire2");
 		Assert.Equal(1.5f, control.mouseSensitivity);
 		Play("2: Fire2");

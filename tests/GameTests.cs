@@ -72,7 +72,7 @@ public class GameTests : LevelTest {
 	}
 
 	[Fact]
-	public void ShopsSellNothingOutsideTheZoneWithinTheCooldownOrWithoutCash () {
+	public void ShopsSellNothingOutsideTheZoneWithinTheCooldownOrBelowThePrice () {
 		Spawner.enabled = false;
 		PlayerMoneyScript cash = Player.GetComponent<PlayerMoneyScript>();
 		PlayerArmourScript armour = Player.GetComponent<PlayerArmourScript>();
@@ -87,10 +87,18 @@ public class GameTests : LevelTest {
 		Play("70");
 		Play("5: BuyUpgrade");
 		Player.transform.position = new Vector3(-10, 1, 0);
-		cash.PlayerCurrentCash = 0;
+		cash.PlayerCurrentCash = 9;
+		Play("5: BuyUpgrade");
+		Player.transform.position = new Vector3(0, 1, -10);
 		Play("5: BuyUpgrade");
 		Assert.Equal(110, armour.PlayerMaxArmour);
-		Assert.Equal(0, cash.PlayerCurrentCash);
+		Assert.Equal(100, Player.GetComponent<PlayerHealthScript>().PlayerMaxHealth);
+		Assert.Equal(9, cash.PlayerCurrentCash);
+		Player.transform.position = new Vector3(10, 1, 0);
+		cash.PlayerCurrentCash = 4;
+		Play("5: BuyUpgrade");
+		Assert.Equal(50, Find<ShootPistol>("MainCamera").damage);
+		Assert.Equal(4, cash.PlayerCurrentCash);
 	}
 
 	[Fact]

@@ -34,7 +34,7 @@ public class BombermanScript : MonoBehaviour {
 		ThePlayerObj = GameObject.FindWithTag("Player");
 		PHS = ThePlayerObj.GetComponent<PlayerHealthScript>();
 		InitWatchTowers();
-		selectWatchTower = Random.Range(1,4);
+		selectWatchTower = Random.Range(1,5);
 		SelectBombingZone();
 	}
 
@@ -86,7 +86,7 @@ public class BombermanScript : MonoBehaviour {
 					}
 
 					else{
-						selectWatchTower = Random.Range(1,4);
+						selectWatchTower = Random.Range(1,5);
 					}
 					break;
 
@@ -96,7 +96,7 @@ public class BombermanScript : MonoBehaviour {
 					}
 
 					else{
-						selectWatchTower = Random.Range(1,4);
+						selectWatchTower = Random.Range(1,5);
 					}
 					break;
 
@@ -106,7 +106,7 @@ public class BombermanScript : MonoBehaviour {
 					}
 
 					else{
-						selectWatchTower = Random.Range(1,4);
+						selectWatchTower = Random.Range(1,5);
 					}
 					break;
 
@@ -116,7 +116,7 @@ public class BombermanScript : MonoBehaviour {
 					}
 
 					else{
-						selectWatchTower = Random.Range(1,4);
+						selectWatchTower = Random.Range(1,5);
 					}
 					break;
 

@@ -64,6 +64,9 @@ public class FPSControl : MonoBehaviour {
 
 	void ApplyGravity () {
 	
+		if (CharControl.isGrounded && VerticalVelocity < 0) {
+			VerticalVelocity = 0;
+		}
 		VerticalVelocity += Physics.gravity.y * Time.deltaTime;
 	}
 
