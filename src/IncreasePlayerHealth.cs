@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class IncreasePlayerHealth : MonoBehaviour {
 
-	public bool PlayerInArmourUpgradeZone;
+	public bool PlayerInHealthUpgradeZone;
 	public GameObject PlayerMainObj;
 	public int BonusHealthToAdd = 1;
 	public float upgradeCooldown = 1; //need to wait 1 second between upgrades
@@ -31,13 +31,13 @@ public class IncreasePlayerHealth : MonoBehaviour {
 	void OnTriggerEnter(Collider coll){
 
 		if(coll.gameObject.tag == "Player"){
-			PlayerInArmourUpgradeZone = true;
+			PlayerInHealthUpgradeZone = true;
 		}
 	}
 
 	void OnTriggerExit(Collider collo){
 		if(collo.gameObject.tag == "Player"){
-			PlayerInArmourUpgradeZone = false;
+			PlayerInHealthUpgradeZone = false;
 		}
 	}
 
@@ -45,7 +45,7 @@ public class IncreasePlayerHealth : MonoBehaviour {
 
 	void CheckPlayerBuying(){
 
-		if((Input.GetButtonDown("BuyUpgrade") && PMS.ReturnPlayerCash() >= 10) && Time.time > upgradeCooldown + lastUpgrade && PlayerInArmourUpgradeZone == true){
+		if((Input.GetButtonDown("BuyUpgrade") && PMS.ReturnPlayerCash() >= 10) && Time.time > upgradeCooldown + lastUpgrade && PlayerInHealthUpgradeZone == true){
 
 			BonusHealthToAdd = 10;
 			RemoveMoney();

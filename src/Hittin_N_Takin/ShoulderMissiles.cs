@@ -10,7 +10,7 @@ public class ShoulderMissiles : MonoBehaviour
 	public float fireDelay = 1;
 	public float damage = 1;
 	GameObject UIObject;
-	HandleUI HandulYouEye;
+	HandleUI UIInstance;
 
 	public string buttonName = "Fire3";
 	public LayerMask layerMask = -1;
@@ -20,7 +20,7 @@ public class ShoulderMissiles : MonoBehaviour
 	void Start ()
 	{
 		UIObject = GameObject.Find("UIController");
-		HandulYouEye = UIObject.GetComponent<HandleUI>();
+		UIInstance = UIObject.GetComponent<HandleUI>();
 
 	}
 
@@ -44,7 +44,7 @@ public class ShoulderMissiles : MonoBehaviour
 
 			if (hit.transform != null && hit.transform.tag == "EnemyGuy") {
 
-				HandulYouEye.DisplayMissileLaunched();
+				UIInstance.DisplayMissileLaunched();
 				StartCoroutine("HideMissileUINow");
 				Instantiate (missilePrefab, spawnPos, transform.rotation);
 				Instantiate (missilePrefab, spawnPos, transform.rotation);
@@ -65,7 +65,7 @@ public class ShoulderMissiles : MonoBehaviour
 
 	IEnumerator HideMissileUINow(){
 		yield return new WaitForSeconds(0.5f);
-		HandulYouEye.HideMissileLaunched();
+		UIInstance.HideMissileLaunched();
 	}
 
 

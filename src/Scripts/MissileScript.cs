@@ -9,7 +9,7 @@ public class MissileScript : MonoBehaviour {
 	private float rocketSpeed;
 	
 	private float randomOffset;
-	private float timerSinceLaunch_Contor;
+	private float timerSinceLaunch;
 	private float objectLifeTimerValue;
 	public GameObject MissileExplosionEffect;
 
@@ -27,7 +27,7 @@ public class MissileScript : MonoBehaviour {
 		rocketTurnSpeed = 50f;
         rocketSpeed = 45f;
 		randomOffset = 0f;
-		timerSinceLaunch_Contor = 0;
+		timerSinceLaunch = 0;
 		objectLifeTimerValue = 10f;
 
 		SMs = GameObject.FindGameObjectWithTag("ShoulderCannon");
@@ -41,11 +41,11 @@ public class MissileScript : MonoBehaviour {
         ExplodeOnNearing();
 		SetTargetPosition ();
 
-		timerSinceLaunch_Contor += Time.deltaTime;
+		timerSinceLaunch += Time.deltaTime;
 		
 		if (target != null) { 
 			
-			if(timerSinceLaunch_Contor > 1)
+			if(timerSinceLaunch > 1)
 			{
 				if((target.position - transform.position).magnitude > 25) 
 				{ 
@@ -69,7 +69,7 @@ public class MissileScript : MonoBehaviour {
 			transform.Translate(Vector3.forward * rocketSpeed * Time.deltaTime);
 			}
 
-		if (timerSinceLaunch_Contor > objectLifeTimerValue) {
+		if (timerSinceLaunch > objectLifeTimerValue) {
 
 			Destroy (transform.gameObject, 1);
 		}

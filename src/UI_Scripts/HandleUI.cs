@@ -7,7 +7,7 @@ public class HandleUI : MonoBehaviour {
 	public GameObject BadGuy;
 	
 	public SpawnEnemies SpwnEnemies;
-	public HealthHandler HelthHandler;
+	public HealthHandler HealthHandlerScript;
 	public KillCounter KC;
 	public PlayerMoneyScript PMS;
 
@@ -31,7 +31,7 @@ public class HandleUI : MonoBehaviour {
 
 
 	public float PlayerHP;
-	public float PlayerArmou;
+	public float PlayerArmour;
 	public float PlayerDMG;
 
 	ShootPistol ShootPistolScript;
@@ -72,10 +72,10 @@ public class HandleUI : MonoBehaviour {
 
 		PlayerDMG = ShootPistolScript.ReturnCurrentWeaponDamage();
 		PlayerHP = PHS.ReturnCurrentPlayerHealth();
-		PlayerArmou = PAS.ReturnCurrentPlayerArmour();
+		PlayerArmour = PAS.ReturnCurrentPlayerArmour();
 
 		PlayerHealthText.text = ("Health: "+PlayerHP);
-		PlayerArmourText.text = ("Armour: "+PlayerArmou);
+		PlayerArmourText.text = ("Armour: "+PlayerArmour);
 		PlayerDamageText.text = ("Damage: "+PlayerDMG);
 
 	}
