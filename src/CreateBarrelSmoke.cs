@@ -11,8 +11,7 @@ public class CreateBarrelSmoke : MonoBehaviour {
 
 	public void MakeMoreSmoke(){
 
-		Vector3 spawnPos = new Vector3(transform.position.x,transform.position.y,transform.position.z);
-		Instantiate(particlePrefab,spawnPos,transform.rotation);
+		Instantiate(particlePrefab,transform.position,transform.rotation);
 
 	}
 

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class PlayerArmourScript : MonoBehaviour
 {
-	public float PlayerArmour = new float();
+	public float PlayerArmour;
 	public float PlayerMaxArmour = 100.0f;
 
 	// Use this for initialization
@@ -40,9 +40,7 @@ public class PlayerArmourScript : MonoBehaviour
 
 	public void ExplodeDamage (float DamageToReceive)
 	{
-		float actualDamageToTake = DamageToReceive;
-
-		PlayerArmour = PlayerArmour - actualDamageToTake;
+		PlayerArmour = PlayerArmour - DamageToReceive;
 	}
 
 	public float ReturnCurrentPlayerArmour ()

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class PlayerHealthScript : MonoBehaviour
 {
-	public float PlayerHealth = new float ();
+	public float PlayerHealth;
 	public float PlayerMaxHealth = 100.0f;
 
 	// Use this for initialization
@@ -48,9 +48,7 @@ public class PlayerHealthScript : MonoBehaviour
 
 	public void ExplodeDamage (float DamageToReceive)
 	{
-		float actualDamageToTake = DamageToReceive;
-
-		PlayerHealth = PlayerHealth - actualDamageToTake;
+		PlayerHealth = PlayerHealth - DamageToReceive;
 	}
 
 

@@ -150,7 +150,7 @@ public class BombermanScript : MonoBehaviour {
 
         Debug.Log("Suicide Attack Triggered");
 
-        Vector3 selfPos = new Vector3(transform.position.x, transform.position.y, transform.position.z);
+        Vector3 selfPos = transform.position;
 
         Instantiate(TheBombPrefab, selfPos, transform.rotation);
         AreaDamageEnemies(selfPos, 100, 150);

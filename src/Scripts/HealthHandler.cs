@@ -38,9 +38,8 @@ public class HealthHandler : MonoBehaviour {
 
     public void SendTargetFlying (GunHit gunHit) {
 
-        Vector3 hitVector = new Vector3(gunHit.rayCastHit.point.x, gunHit.rayCastHit.point.y, gunHit.rayCastHit.point.z);
         RigeedBodeh.isKinematic = false;
-        RigeedBodeh.AddExplosionForce(100, hitVector, 10);
+        RigeedBodeh.AddExplosionForce(100, gunHit.rayCastHit.point, 10);
         StartCoroutine("UndoRigid");
 
     }
@@ -52,8 +51,7 @@ public class HealthHandler : MonoBehaviour {
 
     public void ExplodeDamage (float DamageToReceive) {
 
-        float Damagertu = DamageToReceive;
-        HealthRemaining -= Damagertu;
+        HealthRemaining -= DamageToReceive;
 
     }
 

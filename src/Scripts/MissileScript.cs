@@ -98,12 +98,9 @@ public class MissileScript : MonoBehaviour {
 
 		if (tempTrans != null){
 
-			Vector3 ClosestEnemy = new Vector3(tempTrans.position.x, tempTrans.position.y, tempTrans.position.z);
+			if(Vector3.Distance(transform.position, tempTrans.position) < missileExplosionRadius / 2){
 
-			
-			if(Vector3.Distance(transform.position, ClosestEnemy ) < missileExplosionRadius / 2){
-
-				Vector3 ExplosionPoint = new Vector3(transform.position.x, transform.position.y, transform.position.z);
+				Vector3 ExplosionPoint = transform.position;
 				Instantiate(MissileExplosionEffect, ExplosionPoint, transform.rotation);
 				AreaDamageEnemies(ExplosionPoint, 30, 70);
 				isAlive = false;

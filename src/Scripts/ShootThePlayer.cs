@@ -100,7 +100,7 @@ public class ShootThePlayer : MonoBehaviour {
 
 	void FireWeapon()  {
 
-        Vector3 LaserPos = new Vector3(transform.Find("EnemyFirePoint").position.x, transform.Find("EnemyFirePoint").position.y, transform.Find("EnemyFirePoint").position.z);
+        Vector3 LaserPos = transform.Find("EnemyFirePoint").position;
         GameObject Bullet = Instantiate(EnemyBullets, LaserPos, transform.rotation) as GameObject;
         Vector3 BulletDirection = ThePlayerObj.transform.position - LaserPos;
         Rigidbody rBody = Bullet.gameObject.GetComponent<Rigidbody>();
